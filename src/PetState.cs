@@ -17,7 +17,8 @@ public class PetState : MonoBehaviour {
 		DEFAULT,
 		HAPPY,
 		EAT,
-		SLEEP
+		SLEEP,
+		EnumStatus_MAX
 	};
 	public EnumStatus _CurrentStatus = EnumStatus.DEFAULT;
 	private RepeatStateMachine repeat;
