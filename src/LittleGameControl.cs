@@ -70,8 +70,8 @@ public class LittleGameControl : MonoBehaviour {
         string sceneid=string.Empty;
         switch(current_scene_id)
         {
-            case 1: sceneid = "IndoorScene"; break;
-            case 2: sceneid = "KitchenScene"; break; 
+            case 1: sceneid = GamedataValue.Scene_Name_Indoor; break;
+            case 2: sceneid = GamedataValue.Scene_Name_Outoor; break; 
             case 3: sceneid = "OutDoorScene"; break; 
             case 4: sceneid = "BathRoomScene"; break; 
             case 5: sceneid = "BedRoomScene"; break; 

@@ -37,9 +37,7 @@ public class UILoading : MonoBehaviour {
 		GoogleMobileAd.StartInterstitialAd();
 		GoogleMobileAd.LoadInterstitialAd();
 
-		// Because the flag is set to false just before, the branch always runs, and music and
-		// sound are switched back on at every launch.
-		GameSaveManager.SaveIsFirstLoading(false);
+		// Music and sound are switched on at the first launch only.
 		if(!GameSaveManager.GetIsFirstLoading()){
 			GameSaveManager.SaveIsFirstLoading(true);
 			GameSaveManager.SaveIsMusic(true);

@@ -74,6 +74,7 @@ public class UIPanelfoodshop : MonoBehaviour {
 	    // Only the first row of the price table is used, and _list_food must not be longer than
 	    // that row.
 	    _list_food[i].transform.FindChild("LabelPrice").GetComponent<UILabel>().text = price_value[0][i].ToString();
+	    _list_food[i].transform.FindChild("LabelNum").GetComponent<UILabel>().text = "0";
 		
 	    for(int j = 0;j < current_food.Count;j ++)
 		{
@@ -88,8 +89,7 @@ public class UIPanelfoodshop : MonoBehaviour {
 		  }
 		  else
 		  {
-		     // A slot with no matching entry shows 0; if the saved food list is empty, the count
-		     // label is left as it was.
+		     // A slot with no matching entry shows 0.
 		     _list_food[i].transform.FindChild("LabelNum").GetComponent<UILabel>().text = "0";
 		  }
 		}
@@ -156,7 +156,7 @@ public class UIPanelfoodshop : MonoBehaviour {
 	  GameSaveManager.AddCurrentFood(0 + "_" + Food_type , 1);
 	  
 	  //扣錢錢
-	  SceneStatusController.GetSingleton().ChangeCurrentCoin(price_value[0][Food_type]);
+	  SceneStatusController.GetSingleton().ChangeCurrentCoin(-price_value[0][Food_type]);
 	  //更改錢錢的數量
 	  ChangeCurrentCoin(SceneStatusController.GetSingleton().GetCurrentCoin());
 	  

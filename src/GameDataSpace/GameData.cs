@@ -87,12 +87,10 @@ namespace GameDataSpace
             return current_scene_id;
         }
 
-        /// <summary>
-        /// This does not save; only ChangeCurrentExp writes experience to storage.
-        /// </summary>
         public void SetCurrentExp(float exp)
         {
             current_exp = exp;
+            GameSaveManager.SaveCurrentExp(current_exp);
         }
 
         public void ChangeCurrentExp(float exp)
