@@ -3,14 +3,16 @@ using UnityEngine;
 /// <summary>
 /// Drives the pet's Animator (in its children) through its parameters: the bools Run, Walk, Sleep,
 /// Listen and Speak, and a trigger for each one-shot animation. The MStart calls do nothing while
-/// this is disabled.
+/// this is disabled. Going to sleep and waking up swap the face, as the clips' events do.
 /// </summary>
 public class GLAniController : MonoBehaviour {
 
 	private Animator _animator;
+	private Swap_Tex _face;
 
 	void Awake() {
 		_animator = gameObject.GetComponentInChildren<Animator>();
+		_face = gameObject.GetComponentInChildren<Swap_Tex>();
 	}
 
 	public void MStartMove() {
@@ -40,12 +42,14 @@ public class GLAniController : MonoBehaviour {
 		if(!enabled) return;
 		_animator.SetBool("Sleep", true);
 		_animator.SetTrigger("ToSleep");
+		_face.SetCurrentFace(1);
 	}
 
 	public void MStartToWakeUp() {
 		if(!enabled) return;
 		_animator.SetBool("Sleep", false);
 		_animator.SetTrigger("WakeUp");
+		_face.SetCurrentFace(0);
 	}
 
 	public void MStartEat() {

@@ -130,12 +130,12 @@ public static class GameSaveManager
 
     public static bool getPetIsSleep(string pet_name)
     {
-        return GetBool("pet_sleep_" + pet_name, false);
+        return GetBool("pet_is_sleep_" + pet_name, false);
     }
 
     public static void SavePetIsSleep(string pet_name, bool value)
     {
-        SaveBool("pet_sleep_" + pet_name, value);
+        SaveBool("pet_is_sleep_" + pet_name, value);
     }
 
     // kind: default, eat, sleep or happy; a new pet starts at 100.
