@@ -161,7 +161,8 @@ namespace UnityEngine
                 return values;
             }
         }
-        internal static void Reload() { values = null; }
+        /// <summary>The host: read the file again (a new PLAYERPREFS_FILE, say).</summary>
+        public static void Reload() { values = null; }
         static void Set(string key, string v) { Values[key] = v; File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
