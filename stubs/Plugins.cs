@@ -7,7 +7,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum GADBannerSize { BANNER, SMART_BANNER }
+public enum GADBannerSize { BANNER }
 
 public class GoogleMobileAdBanner
 {

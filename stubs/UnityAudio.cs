@@ -11,7 +11,6 @@ namespace UnityEngine
         internal float[] data;
         public int frequency { get; private set; }
         public int samples { get { return data.Length; } }
-        public int channels { get { return 1; } }
         public float length { get { return (float)samples / frequency; } }
 
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
@@ -41,7 +40,6 @@ namespace UnityEngine
 
         public void Play() { time = 0; isPlaying = clip != null; }
         public void Stop() { isPlaying = false; time = 0; }
-        public void PlayOneShot(AudioClip c) { clip = c; Play(); }
 
         /// <summary>The samples under the play head, silence when stopped.</summary>
         public void GetOutputData(float[] buffer, int channel)

@@ -29,13 +29,12 @@ namespace UnityEngine
         public float radius = 0.5f;
     }
     public class SphereCollider : Collider { }
-    public class CapsuleCollider : Collider { public float height = 2; }
+    public class CapsuleCollider : Collider { }
 
     public struct RaycastHit
     {
         public Collider collider;
         public float distance;
-        public Transform transform { get { return collider.transform; } }
     }
 
     public static class Physics

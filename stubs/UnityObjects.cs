@@ -51,7 +51,6 @@ namespace UnityEngine
             components.Add(transform);
             Engine.objects.Add(this);
         }
-        public GameObject() : this("New Game Object") { }
 
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return _active; } }
@@ -104,10 +103,6 @@ namespace UnityEngine
         {
             return Engine.objects.FirstOrDefault(o => o.tag == tag && o.activeInHierarchy);
         }
-        public static GameObject Find(string name)
-        {
-            return Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
-        }
     }
 
     public class Component : Object
@@ -138,7 +133,6 @@ namespace UnityEngine
             if (p != null) p.children.Add(this);
         }
         public Transform root { get { return _parent == null ? this : _parent.root; } }
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int i) { return children[i]; }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
         internal IEnumerable<Transform> SelfAndDescendants()
@@ -174,7 +168,6 @@ namespace UnityEngine
                 localRotation = new Quaternion(-p.x, -p.y, -p.z, p.w) * value;
             }
         }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public void LookAt(Vector3 target)
         {
@@ -198,7 +191,6 @@ namespace UnityEngine
                 else Engine.Deactivate(this);
             }
         }
-        public bool isActiveAndEnabled { get { return enableSent; } }
     }
 
     public class Coroutine
@@ -238,7 +230,6 @@ namespace UnityEngine
             return co;
         }
         public void StopCoroutine(string methodName) { coroutines.RemoveAll(c => c.methodName == methodName); }
-        public void StopAllCoroutines() { coroutines.Clear(); }
         public static void print(object message) { Debug.Log(message); }
     }
 

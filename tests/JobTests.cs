@@ -356,6 +356,7 @@ public class JobTests : Game
         Assert.False(Active("AlermSleepy"));
         Run("press UIHUD.OpenShopPanelButtonLayer");
         Assert.False(Active("AlermHungry"));
+        Assert.False(Active("PetButtons"));
         Run("press UIPanelShopButton.ClosePanelShop", "press PanelSceneKitchen.ChangePanelStatus", "press PanelSceneKitchen.ButtonEatFood Panel2");
         Assert.False(Active("AlermHungry"));
     }
