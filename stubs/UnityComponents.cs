@@ -164,7 +164,6 @@ namespace UnityEngine
         public static void Reload() { values = null; }
         static void Set(string key, string v) { Values[key] = v; File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
 
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static int GetInt(string key, int def = 0) { string v; return Values.TryGetValue(key, out v) ? int.Parse(v) : def; }
         public static float GetFloat(string key, float def = 0)
         {

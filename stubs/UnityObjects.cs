@@ -118,7 +118,7 @@ namespace UnityEngine
     }
 
     /// <summary>Parent and children; position is the parent's position plus localPosition.</summary>
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         Transform _parent;
         readonly List<Transform> children = new List<Transform>();
@@ -134,7 +134,6 @@ namespace UnityEngine
         }
         public Transform root { get { return _parent == null ? this : _parent.root; } }
         public Transform GetChild(int i) { return children[i]; }
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
         internal IEnumerable<Transform> SelfAndDescendants()
         {
             yield return this;
