@@ -58,6 +58,7 @@ public class Cat5_AI : MonoBehaviour {
 
 	public void MoveToOutDoorPosition() {
 		_rest = rest_time;
-		MoveTo(PetStatusController.GetSingleton()._outdoor_transform);
+		// Every pet gathers at the same point, the first outdoor one.
+		_nav_agent.SetDestination(PetStatusController.GetSingleton()._outdoor_transform[0].position);
 	}
 }

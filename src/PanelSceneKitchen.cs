@@ -284,7 +284,6 @@ public class PanelSceneKitchen : MonoBehaviour
         // lands.
         if (is_eat_food) return;
 
-        is_eat_food = true;
         AudioManager.PlayButtonClick();
         UIpanelAlerm.instance.SetEatIsHide(true);
 
@@ -296,6 +295,7 @@ public class PanelSceneKitchen : MonoBehaviour
         Food f1 = obj.GetComponent<Food>();
         if (f1.sprites.gameObject.activeSelf)
         {
+            is_eat_food = true;
             // EatFood applies the table gain and writes the save before the special foods below
             // add their extra effects.
             f1.EatFood();
@@ -404,6 +404,7 @@ public class PanelSceneKitchen : MonoBehaviour
             panel_food.SetActive(true);
             panel_food_visible = true;
             ui_sprite.spriteName = sprite[1].name;
+            ChangeFoodData(0);
         }
         ChangePanel();
     }

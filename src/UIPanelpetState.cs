@@ -29,6 +29,17 @@ public class UIPanelpetState : MonoBehaviour {
 		instance = this;
 	}
 
+	// While shown, follows the selected pet: its values as they change and whether it sleeps.
+	void Update(){
+		PetData pet = is_on ? PetStatusController.GetSingleton().GetCurrentPetData() : null;
+		if(pet == null) return;
+		ChangeLabeldefault(pet.GetPetDataDefault(), false);
+		ChangeLabelEat(pet.GetPetDataEat(), false);
+		ChangeLabelSleep(pet.GetPetDataSleep(), false);
+		ChangeLabelHappy(pet.GetPetDataHappy(), false);
+		ChangeSleepButtonStatus(pet.GetPetIsSleep());
+	}
+
 	public static void Show(){
 		instance._Show();
 	}

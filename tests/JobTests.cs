@@ -118,8 +118,9 @@ public class JobTests : Game
         Run("wait 5");
         Assert.NotEqual(start, At("CatAA"));
         Run("press PetStatusController.GatherAllPet");
-        Vector3 target = Find("CatAA_model").GetComponent<NavMeshAgent>().destination;
-        Assert.Equal(250, target.y);
+        Vector3 point = Find("OutdoorPoint1").transform.position;
+        Assert.Equal(point, Find("CatAA_model").GetComponent<NavMeshAgent>().destination);
+        Assert.Equal(point, Find("CatAB_model").GetComponent<NavMeshAgent>().destination);
         Run("wait 12");
         Assert.Equal(250, At("CatAB").y);
     }
@@ -138,6 +139,8 @@ public class JobTests : Game
         Run("swipe 100 650 100 550", "wait 1");
         Assert.Equal("HitFront", Anim("CatAA").trigger);
         Assert.Equal("60", Text("LabelDefault"));
+        Run("wait 60");
+        Assert.Equal("59", Text("LabelDefault"));
     }
 
     [Fact]
@@ -161,7 +164,8 @@ public class JobTests : Game
     [Fact]
     public void Sleep_and_wake_change_face_button_and_animation()
     {
-        Own("CatAA");
+        GameSaveManager.SavePetIsSleep("CatAB", true);
+        Own("CatAA", "CatAB");
         Select("CatAA");
         Run("press PetStatusController.ChangeSleepStatus");
         Assert.True(Pet("CatAA").GetPetIsSleep());
@@ -172,6 +176,10 @@ public class JobTests : Game
         Assert.Equal("face_awake", Find("Face").GetComponent<MeshRenderer>().material.mainTexture.name);
         Assert.Equal("WakeUp", Anim("CatAA").trigger);
         Assert.True(Active("ButtonSleep"));
+        Run("press UIPanelDefaultState.ClosePanel");
+        Select("CatAB");
+        Run("wait 0.1");
+        Assert.True(Active("ButtonWake"));
     }
 
     [Fact]
@@ -219,6 +227,9 @@ public class JobTests : Game
         Assert.Equal("80", Text("LabelCoin"));
         Assert.Equal("1", Find("2").transform.Find("LabelNum").GetComponent<UILabel>().text);
         Assert.Equal(new[] { "0_1+1" }, GameSaveManager.GetCurrentFood());
+        Run("press UIPanelfoodshop.ClosePanel", "press PanelSceneKitchen.ChangePanelStatus");
+        Assert.False(Active("NoFood"));
+        Assert.Equal("food_1_2", Find("Panel2").GetComponent<Food>().sprites.spriteName);
     }
 
     [Fact]

@@ -30,8 +30,11 @@ public class RuleTests : Game
         Assert.Empty(GameSaveManager.GetCurrentFood());
         Assert.True(Active("NoFood"));
         Assert.False(Active("Panel2"));
-        Run("press PanelSceneKitchen.OPenPanelFoodShop");
+        Run("press PanelSceneKitchen.ButtonEatFood Panel2", "press PanelSceneKitchen.OPenPanelFoodShop");
         Assert.Equal("0", Count("2"));
+        GameSaveManager.SaveCurrentCoin(20);
+        Run("press UIPanelfoodshop.PanelBuyFood 1", "press UIPanelfoodshop.ClosePanel", "press PanelSceneKitchen.ButtonEatFood Panel2");
+        Assert.Empty(GameSaveManager.GetCurrentFood());
     }
 
     [Fact]
