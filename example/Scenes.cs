@@ -185,7 +185,6 @@ public static class Scenes
         root.AddComponent<AudioSource>();
         RepeatStateMachine repeat = root.AddComponent<RepeatStateMachine>();
         repeat.PlayerAni = ani;
-        repeat.AudioSouceSet = root.GetComponent<AudioSource>();
         repeat.enabled = false;
         return data;
     }

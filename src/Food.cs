@@ -40,8 +40,8 @@ public class Food:MonoBehaviour
 
     public void EatFood()
     {
-        // A big kind of -1 marks a slot with no food.
-        if (current_big_kind == -1)
+        // A big kind of -1 marks a slot with no food; a count of 0 has none left.
+        if (current_big_kind == -1 || num1 <= 0)
             return;
 
         num1--;

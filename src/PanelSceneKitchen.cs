@@ -293,7 +293,7 @@ public class PanelSceneKitchen : MonoBehaviour
         }
 
         Food f1 = obj.GetComponent<Food>();
-        if (f1.sprites.gameObject.activeSelf)
+        if (f1.sprites.gameObject.activeSelf && f1.num1 > 0)
         {
             is_eat_food = true;
             // EatFood applies the table gain and writes the save before the special foods below

@@ -126,7 +126,8 @@ public class PetMove : MonoBehaviour {
 					is_walk = true;
 				}
 
-				if(GetAccel().y > 0) {
+				// A purely sideways stick walks forward while it turns.
+				if(GetAccel().y >= 0) {
 					snap_pos = airplane.transform.position + navigator.forward * airplane.velocity * Time.deltaTime; 
 				}
 				else {

@@ -103,6 +103,11 @@ public class RepeatStateMachine : MonoBehaviour
         {
             _petdata = gameObject.GetComponent<PetData>();
         }
+        // OnEnable runs before Start, and Idle's enter below needs the audio source.
+        if (AudioSouceSet == null)
+        {
+            AudioSouceSet = this.GetComponent<AudioSource>();
+        }
 
         // Entering Idle here starts the looping microphone recording.
         currentState = AnimalsStates.Idle;

@@ -155,6 +155,9 @@ public class JobTests : Game
         Assert.True(At("CatAA").z > start.z);
         Assert.True(Pet("CatAA").GetPetDataHappy() > 51.5f);
         Assert.True(Active("PanelHappState"));
+        float z = At("CatAA").z;
+        Run("stick 1 0", "wait 0.5");
+        Assert.True(At("CatAA").z > z);
         Run("stick 0 0", "press UIPanelHappState.ClosePanel");
         Assert.Equal(PetState.EnumStatus.DEFAULT, Find("CatAA").GetComponent<PetState>()._CurrentStatus);
         Run("press UIPanelHappState.ResetPosition", "wait 1");
