@@ -170,8 +170,8 @@ public class PanelSceneKitchen : MonoBehaviour
         if (panel2.activeSelf)
         {
             Food f2 = panel2.GetComponent<Food>();
-            value1 = food_value[current_tag].Split(new char[1] { '+' });
-            value2 = value1[0].Split(new char[1] { '_' });
+            value1 = food_value[current_tag].Split('+');
+            value2 = value1[0].Split('_');
 
             f2.setNUm( int.Parse(value2[0]) , int.Parse(value2[1]) , int.Parse(value1[1]));
             if (!food_2_name.Contains(f2.current_sprite_name))
@@ -196,8 +196,8 @@ public class PanelSceneKitchen : MonoBehaviour
 
             if (temp1 >= 0)
             {
-                value1 = food_value[temp1].Split(new char[1] { '+' });
-                value2 = value1[0].Split(new char[1] { '_' });
+                value1 = food_value[temp1].Split('+');
+                value2 = value1[0].Split('_');
 
                 f1.setNUm(int.Parse(value2[0]), int.Parse(value2[1]), int.Parse(value1[1]));
                 f1.sprites.gameObject.SetActive(true);
@@ -228,8 +228,8 @@ public class PanelSceneKitchen : MonoBehaviour
 
             if (temp2 <= (food_value.Count - 1))
             {
-                value1 = food_value[temp2].Split(new char[1] { '+' });
-                value2 = value1[0].Split(new char[1] { '_' });
+                value1 = food_value[temp2].Split('+');
+                value2 = value1[0].Split('_');
                 
                 f3.setNUm(int.Parse(value2[0]), int.Parse(value2[1]), int.Parse(value1[1]));
                 f3.sprites.gameObject.SetActive(true);

@@ -276,13 +276,13 @@ public class UIHUD : MonoBehaviour {
 
     public void ChangeCurrentLevel(int level) {
         if (current_level != null) {
-            current_level.text = string.Empty + level.ToString();
+            current_level.text = level.ToString();
         }
     }
 
     public void ChangeCurrentCoin(int coin) {
         if (current_coin != null) {
-            current_coin.text = string.Empty + coin.ToString();
+            current_coin.text = coin.ToString();
         }
     }
 

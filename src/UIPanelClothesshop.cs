@@ -52,7 +52,7 @@ public class UIPanelClothesshop : MonoBehaviour {
 
 	public void ChangeCurrentCoin(int coin) {
 		if (coin_label != null) {
-			coin_label.text = string.Empty + coin.ToString();
+			coin_label.text = coin.ToString();
 		}
 	}
 
@@ -91,7 +91,7 @@ public class UIPanelClothesshop : MonoBehaviour {
 		if(clothes_label_name != null){
 			// Only row 0 of the name and price tables is used. Each needs at least as many entries
 			// as _allpet.
-			clothes_label_name.text = clothes_name[0][current_big_tag].ToString();
+			clothes_label_name.text = clothes_name[0][current_big_tag];
 		}
 		
 		if(clothes_label_price != null){
@@ -149,8 +149,7 @@ public class UIPanelClothesshop : MonoBehaviour {
 	}
 	
 	private void ChangeDownPanel(){
-		bool check_buy = false;
-		check_buy = GameSaveManager.getPetIsBuy(PetStatusController.GetSingleton()._allpetdata[current_big_tag].PetName);
+		bool check_buy = GameSaveManager.getPetIsBuy(PetStatusController.GetSingleton()._allpetdata[current_big_tag].PetName);
      	
 		// An owned pet shows the confirm button, any other the buy button.
 		if(check_buy){

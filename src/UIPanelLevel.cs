@@ -112,11 +112,11 @@ public class UIPanelLevel : MonoBehaviour {
 	
 	public void ChangeCurrentLevel(int level){
 		if(current_level != null){
-			current_level.text =  string.Empty +  level.ToString();
+			current_level.text = level.ToString();
 		}
 		
 		if(current_level1 != null){
-			current_level1.text =  string.Empty +  level.ToString();
+			current_level1.text = level.ToString();
 		}
 	}
 	

@@ -124,7 +124,7 @@ public class UIPanelShopButton : MonoBehaviour {
 	{
 	  if(current_coin != null)
 	  {
-	    current_coin.text = string.Empty + coin.ToString();
+	    current_coin.text = coin.ToString();
 	  }
 	}
 	

@@ -200,7 +200,7 @@ public class UIPanelUpgrade : MonoBehaviour {
 		
 		if(level != null)
 		{
-		    level.text = string.Empty + GameSaveManager.getCurrentLevel();
+		    level.text = GameSaveManager.getCurrentLevel().ToString();
 		}
 		
 		if(Player_name != null)

@@ -61,7 +61,7 @@ public class UIPanelfoodshop : MonoBehaviour {
 	{
 	  if(coin_label != null)
 	  {
-	    coin_label.text = string.Empty + coin.ToString();
+	    coin_label.text = coin.ToString();
 	  }
 	}
 	

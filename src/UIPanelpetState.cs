@@ -82,7 +82,7 @@ public class UIPanelpetState : MonoBehaviour {
 
 	private void ChangeValue(UILabel label, UISprite pro, float value){
 		if(label != null){
-			label.text = string.Empty + Mathf.RoundToInt(value);
+			label.text = Mathf.RoundToInt(value).ToString();
 		}
 		if(pro != null){
 			pro.fillAmount = value / 100f;

@@ -99,7 +99,7 @@ namespace AssemblyCSharp
 							List<string> output_items = new List<string>();
 							for(int i = 0;i < items.Length;++i){
 								
-								output_items.Add(items[i].ToString());
+								output_items.Add(items[i]);
 								
 							}
 							
@@ -138,7 +138,7 @@ namespace AssemblyCSharp
 			}
 
 			for(int i=1;i < text_list.Count; ++i){
-				list.Add(text_list[i][tag].ToString());
+				list.Add(text_list[i][tag]);
 			}
 
 			return list;
@@ -161,7 +161,7 @@ namespace AssemblyCSharp
 			for(int i=1;i < text_list.Count; ++i){
 				
 				// int.Parse throws unless every data row has an integer in this column.
-				list.Add(int.Parse(text_list[i][tag].ToString()));
+				list.Add(int.Parse(text_list[i][tag]));
 			}
 			
 			return list;
@@ -185,7 +185,7 @@ namespace AssemblyCSharp
 
 				// float.Parse follows the current culture, so the decimal separator in the file
 				// must match it.
-				list.Add(float.Parse(text_list[i][tag].ToString()));
+				list.Add(float.Parse(text_list[i][tag]));
 			}
 			
 			return list;
@@ -213,7 +213,7 @@ namespace AssemblyCSharp
 				List<string> list = new List<string> ();
 				for(int k = 0; k < kind_num[i]; ++k){
 
-					list.Add(text_list[j][tag].ToString());
+					list.Add(text_list[j][tag]);
 					++j;
 				}
 				out_list.Add(list);
@@ -240,7 +240,7 @@ namespace AssemblyCSharp
 				List<int> list = new List<int> ();
 				for(int k = 0; k < kind_num[i]; ++k){
 					
-					list.Add(int.Parse(text_list[j][tag].ToString()));
+					list.Add(int.Parse(text_list[j][tag]));
 					++j;
 				}
 				out_list.Add(list);
