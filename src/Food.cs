@@ -25,14 +25,14 @@ public class Food:MonoBehaviour
 
     #region Public Methods
 
-    public void setNUm(int b_k , int s_k, int num)
+    public void setNUm(int big_kind , int small_kind, int num)
     {
-        current_big_kind = b_k;
-        current_smail_kind = s_k;
+        current_big_kind = big_kind;
+        current_smail_kind = small_kind;
         num1 = num;
         label.text = num.ToString();
         // Kind 0 and sub-kind 2 give sprite "food_1_3". The size then follows the atlas sprite.
-        sprites.spriteName = "food_"+ (b_k + 1) + "_" + (s_k + 1);
+        sprites.spriteName = "food_"+ (big_kind + 1) + "_" + (small_kind + 1);
         current_sprite_name = sprites.spriteName;
         sprites.width = sprites.atlas.GetSprite(sprites.spriteName).width;
         sprites.height = sprites.atlas.GetSprite(sprites.spriteName).height;

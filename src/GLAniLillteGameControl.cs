@@ -15,12 +15,12 @@ public class GLAniLillteGameControl : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		PrcoessAniCtl();
+		ProcessAniCtl();
 	}
 
 
 
-	private void PrcoessAniCtl() {
+	private void ProcessAniCtl() {
 
 
 	}

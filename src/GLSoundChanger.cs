@@ -10,12 +10,12 @@ public class GLSoundChanger : MonoBehaviour {
 	/// Keeps every 5th sample in 4 and shifts them to the front, so the sound plays 1.25 times
 	/// faster in place; returns the new sample count, e.g. 1000 samples give 800.
 	/// </summary>
-	public static int ChangeVoice(float[] d, int frequency)
+	public static int ChangeVoice(float[] samples, int frequency)
 	{
 		int i=0;
-		for(i=0; i < d.Length*4/5; ++i)
+		for(i=0; i < samples.Length*4/5; ++i)
 		{
-			d[i] = d[i*5/4];
+			samples[i] = samples[i*5/4];
 		}
 
 		return i;

@@ -67,16 +67,16 @@ public class LittleGameControl : MonoBehaviour {
         EarnCoin();
 
         int current_scene_id = GameSaveManager.getCurrentSceneId();
-        string sceneid=string.Empty;
+        string scene_name=string.Empty;
         switch(current_scene_id)
         {
-            case 1: sceneid = GamedataValue.Scene_Name_Indoor; break;
-            case 2: sceneid = GamedataValue.Scene_Name_Outoor; break; 
-            case 3: sceneid = "OutDoorScene"; break; 
-            case 4: sceneid = "BathRoomScene"; break; 
-            case 5: sceneid = "BedRoomScene"; break; 
+            case 1: scene_name = GamedataValue.Scene_Name_Indoor; break;
+            case 2: scene_name = GamedataValue.Scene_Name_Outoor; break; 
+            case 3: scene_name = GamedataValue.Scene_Name_Outoor; break; 
+            case 4: scene_name = "BathRoomScene"; break; 
+            case 5: scene_name = GamedataValue.Scene_Name_BedRoom; break; 
         }
-        SceneManager.LoadScene(sceneid);
+        SceneManager.LoadScene(scene_name);
     }
 
     private void EarnCoin()

@@ -151,8 +151,8 @@ public class PanelSceneKitchen : MonoBehaviour
             current_tag = 0;
         } 
 
-        string[] value1 = null;
-        string[] value2 = null;
+        string[] food_parts = null;
+        string[] kind_parts = null;
         if (food_value.Count >= 1)
         {
             panel1.SetActive(true);
@@ -170,14 +170,14 @@ public class PanelSceneKitchen : MonoBehaviour
         if (panel2.activeSelf)
         {
             Food f2 = panel2.GetComponent<Food>();
-            value1 = food_value[current_tag].Split('+');
-            value2 = value1[0].Split('_');
+            food_parts = food_value[current_tag].Split('+');
+            kind_parts = food_parts[0].Split('_');
 
-            f2.setNUm( int.Parse(value2[0]) , int.Parse(value2[1]) , int.Parse(value1[1]));
+            f2.setNUm( int.Parse(kind_parts[0]) , int.Parse(kind_parts[1]) , int.Parse(food_parts[1]));
             if (!food_2_name.Contains(f2.current_sprite_name))
             {
-                if (num == 1) TweenMovePoaition(f2.sprites, panel1.transform.localPosition, panel2.transform.localPosition);
-                else if (num == 2) TweenMovePoaition(f2.sprites, panel3.transform.localPosition, panel2.transform.localPosition);
+                if (num == 1) TweenMovePosition(f2.sprites, panel1.transform.localPosition, panel2.transform.localPosition);
+                else if (num == 2) TweenMovePosition(f2.sprites, panel3.transform.localPosition, panel2.transform.localPosition);
             }
             food_2_name = f2.current_sprite_name;
         }
@@ -186,26 +186,26 @@ public class PanelSceneKitchen : MonoBehaviour
         {
             Food f1 = panel1.GetComponent<Food>();
 
-            int temp1 = current_tag - 1;
+            int prev_tag = current_tag - 1;
             // Neighbours wrap only with three or more items. With two items, tag 0 hides the
             // previous slot and tag 1 hides the next slot.
-            if (food_value.Count >= 3 && temp1 < 0 )
+            if (food_value.Count >= 3 && prev_tag < 0 )
             {
-                temp1 = food_value.Count - 1; 
+                prev_tag = food_value.Count - 1; 
             }
 
-            if (temp1 >= 0)
+            if (prev_tag >= 0)
             {
-                value1 = food_value[temp1].Split('+');
-                value2 = value1[0].Split('_');
+                food_parts = food_value[prev_tag].Split('+');
+                kind_parts = food_parts[0].Split('_');
 
-                f1.setNUm(int.Parse(value2[0]), int.Parse(value2[1]), int.Parse(value1[1]));
+                f1.setNUm(int.Parse(kind_parts[0]), int.Parse(kind_parts[1]), int.Parse(food_parts[1]));
                 f1.sprites.gameObject.SetActive(true);
                 f1.label.transform.parent.gameObject.SetActive(true);
                 if (!food_1_name.Contains(f1.current_sprite_name))
                 {
-                    if (num == 1) TweenMovePoaition(f1.sprites, panel1.transform.localPosition, panel1.transform.localPosition);
-                    else if (num == 2) TweenMovePoaition(f1.sprites, panel2.transform.localPosition - panel1.transform.localPosition, panel1.transform.localPosition);
+                    if (num == 1) TweenMovePosition(f1.sprites, panel1.transform.localPosition, panel1.transform.localPosition);
+                    else if (num == 2) TweenMovePosition(f1.sprites, panel2.transform.localPosition - panel1.transform.localPosition, panel1.transform.localPosition);
                 }
                 food_1_name = f1.current_sprite_name;
             }
@@ -219,25 +219,25 @@ public class PanelSceneKitchen : MonoBehaviour
         if (panel3.activeSelf)
         {
             Food f3 = panel3.GetComponent<Food>();
-            int temp2 = current_tag + 1;
+            int next_tag = current_tag + 1;
 
-            if (food_value.Count >= 3 && temp2 >= food_value.Count)
+            if (food_value.Count >= 3 && next_tag >= food_value.Count)
             {
-                temp2 = 0;
+                next_tag = 0;
             }
 
-            if (temp2 <= (food_value.Count - 1))
+            if (next_tag <= (food_value.Count - 1))
             {
-                value1 = food_value[temp2].Split('+');
-                value2 = value1[0].Split('_');
+                food_parts = food_value[next_tag].Split('+');
+                kind_parts = food_parts[0].Split('_');
                 
-                f3.setNUm(int.Parse(value2[0]), int.Parse(value2[1]), int.Parse(value1[1]));
+                f3.setNUm(int.Parse(kind_parts[0]), int.Parse(kind_parts[1]), int.Parse(food_parts[1]));
                 f3.sprites.gameObject.SetActive(true);
                 f3.label.transform.parent.gameObject.SetActive(true);
                 if (!food_3_name.Contains(f3.current_sprite_name))
                 {
-                    if (num == 1) TweenMovePoaition(f3.sprites, panel2.transform.localPosition - panel3.transform.localPosition, panel3.transform.localPosition);
-                    else if (num == 2) TweenMovePoaition(f3.sprites, panel3.transform.localPosition, panel3.transform.localPosition);
+                    if (num == 1) TweenMovePosition(f3.sprites, panel2.transform.localPosition - panel3.transform.localPosition, panel3.transform.localPosition);
+                    else if (num == 2) TweenMovePosition(f3.sprites, panel3.transform.localPosition, panel3.transform.localPosition);
                 }
                 food_3_name = f3.current_sprite_name;
             }
@@ -250,10 +250,10 @@ public class PanelSceneKitchen : MonoBehaviour
     }
 
     /// <summary>
-    /// Only frome.x is used: the sprite slides from there to x 0, at y 40 for food_1_1 and food_1_2
+    /// Only from_pos.x is used: the sprite slides from there to x 0, at y 40 for food_1_1 and food_1_2
     /// and y 25 for others. The to argument is ignored.
     /// </summary>
-    private void TweenMovePoaition(UISprite sprite , Vector3 frome , Vector3 to)
+    private void TweenMovePosition(UISprite sprite , Vector3 from_pos , Vector3 to)
     {
         TweenPosition tweenPosition = sprite.GetComponent<TweenPosition>();
         tweenPosition.enabled = true;
@@ -262,14 +262,14 @@ public class PanelSceneKitchen : MonoBehaviour
         {
             // Vector3 is a struct, so the tween keeps its own copy and snap_position can be
             // reused.
-            snap_position.Set(frome.x, 160 - 120, frome.z);
+            snap_position.Set(from_pos.x, 160 - 120, from_pos.z);
             tweenPosition.from = snap_position;
             snap_position.Set(0, 160 - 120, 0);
             tweenPosition.to = snap_position;
         }
         else
         {
-            snap_position.Set(frome.x, 160 - 135, frome.z);
+            snap_position.Set(from_pos.x, 160 - 135, from_pos.z);
             tweenPosition.from = snap_position;
             snap_position.Set(0, 160 - 135, 0);
             tweenPosition.to = snap_position;

@@ -78,7 +78,7 @@ public class PetMove : MonoBehaviour {
 	[System.Serializable]
 	public class UnderTheHood {
 
-		private PetMove airplane;
+		private PetMove pet_move;
 		private Transform navigator;
 		private UnityEngine.NavMeshAgent _nav_meshagent;
 		private Vector3 snap_pos = Vector3.zero;
@@ -86,10 +86,10 @@ public class PetMove : MonoBehaviour {
 		public Vector3 rotation_euler;
 		public bool is_run = false;
 		public bool is_walk = false;
-		public UnderTheHood(PetMove airplane) {
-			this.airplane = airplane;
-			navigator = airplane.transform;
-			_nav_meshagent = airplane.gameObject.GetComponent<UnityEngine.NavMeshAgent>();
+		public UnderTheHood(PetMove pet_move) {
+			this.pet_move = pet_move;
+			navigator = pet_move.transform;
+			_nav_meshagent = pet_move.gameObject.GetComponent<UnityEngine.NavMeshAgent>();
 			_nav_meshagent.angularSpeed = 0;
 		}
 
@@ -101,14 +101,14 @@ public class PetMove : MonoBehaviour {
 		{
 			// Turn amount scales with stick X and turn_rate, e.g. full stick at 60 deg/s over a
 			// 0.02 s frame turns 1.2 degrees.
-			rotation_euler = (Vector3.up) * GetAccel().x * airplane.turn_rate* Time.deltaTime;
+			rotation_euler = (Vector3.up) * GetAccel().x * pet_move.turn_rate* Time.deltaTime;
 			snap_pos = navigator.rotation.eulerAngles - rotation_euler;
 			// Keeps only yaw so the pet never tilts on x or z.
 			snap_pos.Set(0,snap_pos.y,0);
 			navigator.rotation = Quaternion.Euler(snap_pos);
 
 			// velocity
-			airplane.velocity = Mathf.Lerp(airplane.velocity, airplane.thrust, 6f* Time.deltaTime);
+			pet_move.velocity = Mathf.Lerp(pet_move.velocity, pet_move.thrust, 6f* Time.deltaTime);
 			// Both y and z come from the stick's Y, so checking y covers forward and back input.
 			if(GetAccel().y != 0 || GetAccel().x != 0) 
 			{
@@ -128,14 +128,14 @@ public class PetMove : MonoBehaviour {
 
 				// A purely sideways stick walks forward while it turns.
 				if(GetAccel().y >= 0) {
-					snap_pos = airplane.transform.position + navigator.forward * airplane.velocity * Time.deltaTime; 
+					snap_pos = pet_move.transform.position + navigator.forward * pet_move.velocity * Time.deltaTime; 
 				}
 				else {
-					snap_pos = airplane.transform.position - navigator.forward * airplane.velocity * Time.deltaTime; 
+					snap_pos = pet_move.transform.position - navigator.forward * pet_move.velocity * Time.deltaTime; 
 				}
 				// Destination keeps the current height so the agent is asked to move only on the
 				// ground plane.
-				snap_pos.Set(snap_pos.x,airplane.transform.position.y,snap_pos.z);
+				snap_pos.Set(snap_pos.x,pet_move.transform.position.y,snap_pos.z);
 				_nav_meshagent.SetDestination(snap_pos);
 				// Happiness rises by elapsed time only while the stick is pushed.
 				PetStatusController.GetSingleton().ChangeCurrentPetDataHappy(Time.deltaTime);
@@ -149,17 +149,17 @@ public class PetMove : MonoBehaviour {
 
 		public Vector3 GetAccel()
 		{
-			Vector3 avg = Input.acceleration;
+			Vector3 accel = Input.acceleration;
 
 			InControl.InputDevice inputDevice = InControl.InputManager.ActiveDevice;
-			avg.x = inputDevice.Direction.X;
-			avg.y = inputDevice.Direction.Y;
-			avg.z = inputDevice.Direction.Y;
+			accel.x = inputDevice.Direction.X;
+			accel.y = inputDevice.Direction.Y;
+			accel.z = inputDevice.Direction.Y;
 			// Normalizing makes any nonzero stick input unit length, so speed depends on direction
 			// only; zero input stays zero.
-			avg = avg.normalized;
-			avg.x = -avg.x;
-			return avg;
+			accel = accel.normalized;
+			accel.x = -accel.x;
+			return accel;
 		}
 	}
 }

@@ -11,7 +11,7 @@ public class PetState : MonoBehaviour {
 	private PetTouch _pet_touch;
 	private GLAniController _anictl;
 	private PetData _petdata;
-	private UnityEngine.NavMeshAgent _nav_maesh;
+	private UnityEngine.NavMeshAgent _nav_agent;
 	public enum EnumStatus {
 		None,
 		DEFAULT,
@@ -37,7 +37,7 @@ public class PetState : MonoBehaviour {
 		_anictl.enabled = false;
 		_petdata = gameObject.GetComponent<PetData>();
 		_animator = gameObject.GetComponentInChildren<Animator>();
-		_nav_maesh = gameObject.GetComponentInChildren<UnityEngine.NavMeshAgent>();
+		_nav_agent = gameObject.GetComponentInChildren<UnityEngine.NavMeshAgent>();
 		repeat = gameObject.GetComponent<RepeatStateMachine>();
 	}
 
@@ -48,7 +48,7 @@ public class PetState : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		PrcoessAniCtl();
+		ProcessAniCtl();
 	}
 
 
@@ -71,7 +71,7 @@ public class PetState : MonoBehaviour {
 			_pet_move.enabled = false;
 			_pet_touch.enabled = false;
 			_anictl.enabled = false;
-			_nav_maesh.enabled = true;
+			_nav_agent.enabled = true;
 			// The listen component is optional; when present, audio listening is left in every
 			// state but DEFAULT.
 			if(repeat != null) { repeat.enabled = false; AudioManager.ExitListenState(); }
@@ -103,7 +103,7 @@ public class PetState : MonoBehaviour {
 			_pet_move.enabled = false;
 			_pet_touch.enabled = true;
 			_anictl.enabled = true;
-			_nav_maesh.enabled = true;
+			_nav_agent.enabled = true;
 			if(repeat != null) { repeat.enabled = true; AudioManager.EnterListenState();}
 
 			_animator.runtimeAnimatorController = PetStatusController.GetSingleton()._ani_Other;
@@ -153,7 +153,7 @@ public class PetState : MonoBehaviour {
 			else {
 				gameObject.GetComponentInChildren<Swap_Tex>().SetCurrentFace(0);
 			}
-			_nav_maesh.enabled = true;
+			_nav_agent.enabled = true;
 
 			PetStatusController.GetSingleton().ChangeCamera(false);
 			if(PetStatusController.GetSingleton()._cameracontrol != null) 
@@ -194,7 +194,7 @@ public class PetState : MonoBehaviour {
 				gameObject.GetComponentInChildren<Swap_Tex>().SetCurrentFace(0);
 			}
 			// The nav agent is off while eating or sleeping so the pet stays in place.
-			_nav_maesh.enabled = false;
+			_nav_agent.enabled = false;
 
 			UIPanelDefaultState.Hide();
 			UIPanelHappState.Hide();
@@ -221,7 +221,7 @@ public class PetState : MonoBehaviour {
 			else {
 				gameObject.GetComponentInChildren<Swap_Tex>().SetCurrentFace(0);
 			}
-			_nav_maesh.enabled = false;
+			_nav_agent.enabled = false;
 
 			UIPanelDefaultState.Hide();
 			UIPanelHappState.Hide();
@@ -236,12 +236,12 @@ public class PetState : MonoBehaviour {
 	}
 
 	//本地改變
-	public void ChangeCollderVisible(bool valus) {
+	public void ChangeCollderVisible(bool visible) {
 		// Only sphere colliders are switched; they are triggers in the outdoor scene and solid
 		// elsewhere.
 		Collider[] colliders = gameObject.GetComponentsInChildren<SphereCollider>();
 		for(int index = 0 ; index<colliders.Length ; index++ ) {
-			colliders[index].enabled = valus;
+			colliders[index].enabled = visible;
 			if(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == GamedataValue.Scene_Name_Outoor) {
 				colliders[index].isTrigger = true;
 			}
@@ -252,7 +252,7 @@ public class PetState : MonoBehaviour {
 	}
 
 	//動態改變
-	private void PrcoessAniCtl() {
+	private void ProcessAniCtl() {
 		// Animation is driven only while the controller is enabled, which excludes the None state.
 		if(_anictl == null || !_anictl.enabled) {
 			return;

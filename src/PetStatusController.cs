@@ -161,13 +161,13 @@ public class PetStatusController : MonoBehaviour {
     /// Only active pets are changed, and each one must have a CapsuleCollider somewhere beneath it
     /// or this throws.
     /// </summary>
-    void ChangePetBoxVisible(bool is_var)
+    void ChangePetBoxVisible(bool visible)
     {
         for (int i = 0; i < _allpetdata.Length; i++)
         {
             if (_allpetdata[i].gameObject.activeSelf)
             {
-                _allpetdata[i].gameObject.GetComponentInChildren<CapsuleCollider>().enabled = is_var;
+                _allpetdata[i].gameObject.GetComponentInChildren<CapsuleCollider>().enabled = visible;
             }
         }
     }

@@ -10,13 +10,13 @@ public class PetTouch : MonoBehaviour {
 	private PetData _petdata;
 	private GLAniController _anictl;
 	public bool touch_is_pet;
-	private int heardtap_count;
+	private int headtap_count;
 	Vector3 snap_position = new Vector3(0,0,0);
 	/// <summary>
 	/// Collider object names matched against raycast hits; these must equal the names in the model
 	/// hierarchy.
 	/// </summary>
-	private string _pet_heard = "neko:cl_Head";
+	private string _pet_head = "neko:cl_Head";
 	private string _pet_body = "neko:Hips";
 	private string _pet_left_foot = "neko:cl_LeftHand";
 	private string _pet_right_foot = "neko:cl_RightHand";
@@ -77,14 +77,14 @@ public class PetTouch : MonoBehaviour {
 		if(Physics.Raycast(ray, out hit))
 		{
 			GameObject obj = hit.collider.gameObject;
-			if(obj.name == _pet_heard ||
+			if(obj.name == _pet_head ||
 				obj.name == _pet_body ||
 				obj.name == _pet_left_foot ||
 				obj.name == _pet_right_foot) {
 				touch_is_pet = true;
 
 				// Each tap on the pet restarts the wait, so rapid taps reset the counter too.
-				StopHeardIEnumerator();
+				StopHeadIEnumerator();
 				StartCoroutine("CheckIsDoubleOrOneClick",obj.name);
 			} else {
 				touch_is_pet = false;
@@ -131,23 +131,23 @@ public class PetTouch : MonoBehaviour {
 	//雙擊處理
 	IEnumerator CheckIsDoubleOrOneClick(string obj_name)
 	{
-		heardtap_count++;
+		headtap_count++;
 		// A tap waits 0.2 s for the result; this coroutine runs only on the first touch of the
 		// pet.
 		yield return new WaitForSeconds(0.2f);
 		// A count above 1 goes to TouchOneClick and a count of 1 to TouchDoubleClick; only the
 		// head reacts in the first.
-		if (heardtap_count > 1)
+		if (headtap_count > 1)
 			TouchOneClick(obj_name);
 		else
 			TouchDoubleClick(obj_name);
-		heardtap_count = 0;
+		headtap_count = 0;
 
 	}
 
 	private void TouchOneClick(string obj_name)
 	{
-		if(obj_name == _pet_heard) {
+		if(obj_name == _pet_head) {
 			if(_anictl != null) {
 				_anictl.MStartInteractiveAnimation("Head");
 			}
@@ -157,7 +157,7 @@ public class PetTouch : MonoBehaviour {
 	}
 	private void TouchDoubleClick(string obj_name)
 	{
-		if(obj_name == _pet_heard) {
+		if(obj_name == _pet_head) {
 			if(_anictl != null) {
 				_anictl.MStartInteractiveAnimation("Head");
 			}
@@ -189,9 +189,9 @@ public class PetTouch : MonoBehaviour {
 		}
 	}
 
-	private void StopHeardIEnumerator()
+	private void StopHeadIEnumerator()
 	{
-		heardtap_count = 0;
+		headtap_count = 0;
 		StopCoroutine("CheckIsDoubleOrOneClick");
 	}
 }

@@ -458,22 +458,22 @@ public class RepeatStateMachine : MonoBehaviour
             int t_Rec_Len_2 = (_Rec_Len > t_Rec_Len_1) ? ( t_Rec_Len_1 ) : _Rec_Len ;
             int t_Rec_Len_3 = (_Rec_Len - t_Rec_Len_2);
 
-            float[] t_SampleCoordinates = new float[_Rec_Len];
+            float[] t_SampleData = new float[_Rec_Len];
             float[] t_SampleData_1st    = new float[t_Rec_Len_2];
 
             AudioSouceSet.clip.GetData(t_SampleData_1st, m_rec_start_pos);
-            t_SampleData_1st.CopyTo(t_SampleCoordinates, 0);
+            t_SampleData_1st.CopyTo(t_SampleData, 0);
 
             if (t_Rec_Len_3 != 0)
             {
                 float[] t_SampleData_2nd    = new float[t_Rec_Len_3];
                 AudioSouceSet.clip.GetData(t_SampleData_2nd, 0);
-                t_SampleData_2nd.CopyTo(t_SampleCoordinates, t_SampleData_1st.Length);
+                t_SampleData_2nd.CopyTo(t_SampleData, t_SampleData_1st.Length);
             }
 
             // Writing the unwrapped samples at offset 0 lets playback from the start of the clip
             // play the utterance in order. Samples after it are left as they were.
-            AudioSouceSet.clip.SetData(t_SampleCoordinates, 0);
+            AudioSouceSet.clip.SetData(t_SampleData, 0);
         }
         AudioSouceSet.Play();
     }

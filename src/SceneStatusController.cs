@@ -96,8 +96,8 @@ public class SceneStatusController : MonoBehaviour {
     void InitCurrentLevel()
     {
         // Setting the level to its own value clamps it to at least 1 and saves it.
-        int num = GameData.GetSingleton().GetCurrentLevel();
-        GameData.GetSingleton().SetCurrentLevel(num);
+        int level = GameData.GetSingleton().GetCurrentLevel();
+        GameData.GetSingleton().SetCurrentLevel(level);
         UIPanelLevel.instance.ChangeCurrentLevel(GameData.GetSingleton().GetCurrentLevel());
         UIHUD.instance.ChangeCurrentLevel(GameData.GetSingleton().GetCurrentLevel());
     }
@@ -114,13 +114,13 @@ public class SceneStatusController : MonoBehaviour {
             float _exp = GameData.GetSingleton().GetCurrentExp() - GameData.GetSingleton().getMaxExp();
             GameData.GetSingleton().SetCurrentExp(_exp);
 
-            int num = GameData.GetSingleton().GetCurrentLevel();
-            int ID = num + 1;
-            GameData.GetSingleton().SetCurrentLevel(ID);
+            int level = GameData.GetSingleton().GetCurrentLevel();
+            int new_level = level + 1;
+            GameData.GetSingleton().SetCurrentLevel(new_level);
             GameData.GetSingleton().ChangeMaxExp();
             UIPanelLevel.instance.ChangeCurrentLevel(GameData.GetSingleton().GetCurrentLevel());
             UIHUD.instance.ChangeCurrentLevel(GameData.GetSingleton().GetCurrentLevel());
-            ChangeCurrentCoin(levelreward[ID - 1]);
+            ChangeCurrentCoin(levelreward[new_level - 1]);
             UIPanelUpgrade.Show();
         }
     }
@@ -134,11 +134,11 @@ public class SceneStatusController : MonoBehaviour {
     /// Negative amounts are ignored. Zero still runs the level check and refreshes both progress
     /// bars.
     /// </summary>
-    public void ChangeCurrentExp(float num)
+    public void ChangeCurrentExp(float exp)
     {
-        if (num>=0f)
+        if (exp>=0f)
         {
-            GameData.GetSingleton().ChangeCurrentExp(num);
+            GameData.GetSingleton().ChangeCurrentExp(exp);
             ChangeCurrentLevel();
             UIPanelLevel.instance.ChangeCurrentProExp(GameData.GetSingleton().GetCurrentExp(), GameData.GetSingleton().getMaxExp());
             UIHUD.instance.ChangeCurrentProExp(GameData.GetSingleton().GetCurrentExp(), GameData.GetSingleton().getMaxExp());

@@ -2,9 +2,9 @@ using UnityEngine;
 using AssemblyCSharp;
 
 public class TouchGift : MonoBehaviour {
-	TweenRotation animator;
+	TweenRotation shake_tween;
 	private bool is_shake = true;
-	private Quaternion _begin_roation;
+	private Quaternion _begin_rotation;
 	private bool is_load_gift = true;
 
 	private float time_add = 0;
@@ -13,11 +13,11 @@ public class TouchGift : MonoBehaviour {
 	public static TouchGift instace = null;
 	void Awake(){
 		instace = this;
-		animator = gameObject.transform.Find("liwu").GetComponent<TweenRotation>();
+		shake_tween = gameObject.transform.Find("liwu").GetComponent<TweenRotation>();
 	}
 
 	void Start () {
-		_begin_roation = this.transform.localRotation;
+		_begin_rotation = this.transform.localRotation;
 	}
 	
 	/// <summary>
@@ -36,7 +36,7 @@ public class TouchGift : MonoBehaviour {
 			time_add+=Time.deltaTime;
 			if(time_add>=5 && is_shake){
 				is_shake = false;
-				AnimtionOther();
+				StartShake();
 			}
 			if(time_add>=10){
 				time_add = 0;
@@ -55,7 +55,7 @@ public class TouchGift : MonoBehaviour {
 		is_shake = true;
 		EndAnimation();
 		
-		this.transform.localRotation = _begin_roation;
+		this.transform.localRotation = _begin_rotation;
 		// The slide-in tween starts only when a rewarded video is ready.
 		if(UnityEngine.Advertisements.Advertisement.IsReady("rewardedVideo")){
 			gameObject.GetComponent<TweenPosition>().enabled = true;
@@ -65,13 +65,13 @@ public class TouchGift : MonoBehaviour {
 	}
 
 	private void EndAnimation(){
-		animator.enabled = false;
+		shake_tween.enabled = false;
 	}
 
-	private void AnimtionOther(){
-		animator.enabled = true;
-		animator.ResetToBeginning();
-		animator.PlayForward();
+	private void StartShake(){
+		shake_tween.enabled = true;
+		shake_tween.ResetToBeginning();
+		shake_tween.PlayForward();
 	}
 
 }

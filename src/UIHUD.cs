@@ -88,10 +88,10 @@ public class UIHUD : MonoBehaviour {
 			}
 		}
 		else{
-			string ss = SceneManager.GetActiveScene().name;
+			string scene_name = SceneManager.GetActiveScene().name;
 			// Contains rather than equality, so any scene whose name includes the indoor name
 			// counts as indoor.
-			if(ss.Contains( GamedataValue.Scene_Name_Indoor)){//indoor scene
+			if(scene_name.Contains( GamedataValue.Scene_Name_Indoor)){//indoor scene
 				if(_indoor != null){
 					_indoor.SetActive(false);
 				}
@@ -104,7 +104,7 @@ public class UIHUD : MonoBehaviour {
 					_buttongame.SetActive(true);
 				}
 			}
-			else if(ss.Contains( GamedataValue.Scene_Name_Outoor)){//outdoor scene
+			else if(scene_name.Contains( GamedataValue.Scene_Name_Outoor)){//outdoor scene
 				if(_indoor != null){
 					_indoor.SetActive(true);
 				}
@@ -188,9 +188,9 @@ public class UIHUD : MonoBehaviour {
 
         if (GamedataValue.ads_show_count >= 3) {
             // Range(0, 2) with ints returns 0 or 1, an even split between the two ad sources.
-            int ramdomnum = UnityEngine.Random.Range(0, 2);
+            int random_num = UnityEngine.Random.Range(0, 2);
 
-            if (ramdomnum == 0) {
+            if (random_num == 0) {
                 if (GoogleMobileAd.IsInterstitialReady) {
                     GamedataValue.ads_show_count = 0;
                     GoogleMobileAd.ShowInterstitialAd();
@@ -329,19 +329,19 @@ public class UIHUD : MonoBehaviour {
 		OpenGooglePlay("https://play.google.com/store/apps/developer?id=Sample+Studio");
 	}
 	
-	private void OpenGooglePlay(string packagename){
+	private void OpenGooglePlay(string url){
 		// Any failure of the Android intent calls, such as on a platform without Java classes, is
 		// caught and only printed.
 		try{
-			AndroidJavaClass class0 = new AndroidJavaClass("android.net.Uri");
-			AndroidJavaObject obj0 = class0.CallStatic<AndroidJavaObject>("parse", packagename);
+			AndroidJavaClass uri_class = new AndroidJavaClass("android.net.Uri");
+			AndroidJavaObject uri = uri_class.CallStatic<AndroidJavaObject>("parse", url);
 			
-			AndroidJavaClass class1 = new AndroidJavaClass("android.content.Intent");
-			AndroidJavaObject obj1 = new AndroidJavaObject("android.content.Intent", class1.GetStatic<string>("ACTION_VIEW"), obj0);
+			AndroidJavaClass intent_class = new AndroidJavaClass("android.content.Intent");
+			AndroidJavaObject intent = new AndroidJavaObject("android.content.Intent", intent_class.GetStatic<string>("ACTION_VIEW"), uri);
 				
 		    AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		    AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-		    currentActivity.Call("startActivity",obj1);
+		    currentActivity.Call("startActivity",intent);
 		    
 		}catch (System.Exception){
 			print("==========Error============");

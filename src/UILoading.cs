@@ -84,11 +84,11 @@ public class UILoading : MonoBehaviour {
 		return status;
 	}
 	
-	public void LoadGame(string secen_name){
-		StartCoroutine(StartLoading_4(secen_name));
+	public void LoadGame(string scene_name){
+		StartCoroutine(StartLoading(scene_name));
 	}
 
-	IEnumerator StartLoading_4(string scene){		
+	IEnumerator StartLoading(string scene){		
 		op = SceneManager.LoadSceneAsync(scene);
 		
 		float displayProgress = 0;
@@ -141,7 +141,7 @@ public class UILoading : MonoBehaviour {
 		}
 	}
 	
-	void SetLoadingPercentage(float silder_num){
-		loadingSlider.value = silder_num;
+	void SetLoadingPercentage(float progress){
+		loadingSlider.value = progress;
 	}
 }

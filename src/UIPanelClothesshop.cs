@@ -25,7 +25,7 @@ public class UIPanelClothesshop : MonoBehaviour {
 	public GameObject sure;
 	public GameObject buy;
 
-	private List<List<int>> clothes_pricce = new List<List<int>>();
+	private List<List<int>> clothes_price = new List<List<int>>();
 	private List<List<string>> clothes_name = new List<List<string>>();
 	
 	private void Awake(){
@@ -36,7 +36,7 @@ public class UIPanelClothesshop : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		clothes_pricce = GameSaveManager.GetClothesPrice();
+		clothes_price = GameSaveManager.GetClothesPrice();
 		clothes_name = GameSaveManager.GetClothesName();
 
 		ChangeClothes();
@@ -63,9 +63,9 @@ public class UIPanelClothesshop : MonoBehaviour {
     }
 
     public void ShowAds() {
-        int ramdomnum = UnityEngine.Random.Range(0, 2);
+        int random_num = UnityEngine.Random.Range(0, 2);
 
-        if (ramdomnum == 0) {
+        if (random_num == 0) {
             if (GoogleMobileAd.IsInterstitialReady) {
                 GoogleMobileAd.ShowInterstitialAd();
             }
@@ -95,7 +95,7 @@ public class UIPanelClothesshop : MonoBehaviour {
 		}
 		
 		if(clothes_label_price != null){
-			clothes_label_price.text = clothes_pricce[0][current_big_tag].ToString();
+			clothes_label_price.text = clothes_price[0][current_big_tag].ToString();
 		}
 		
 		// Only the pet at the current index is active.
@@ -136,9 +136,9 @@ public class UIPanelClothesshop : MonoBehaviour {
 	
 	public void ButtonSureResObj(){		
 		// With too few coins nothing is charged or saved; the panel still refreshes.
-		if(SceneStatusController.GetSingleton().GetCurrentCoin() >= clothes_pricce[0][current_big_tag]) {
+		if(SceneStatusController.GetSingleton().GetCurrentCoin() >= clothes_price[0][current_big_tag]) {
 			// Spends coins by passing a negative amount.
-			SceneStatusController.GetSingleton ().ChangeCurrentCoin (-clothes_pricce [0] [current_big_tag]);
+			SceneStatusController.GetSingleton ().ChangeCurrentCoin (-clothes_price [0] [current_big_tag]);
 
 			// _allpetdata must be in the same order as _allpet, since both use the same index.
 			GameSaveManager.SavePetIsBuy (PetStatusController.GetSingleton()._allpetdata [current_big_tag].PetName, true);

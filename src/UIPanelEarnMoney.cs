@@ -55,9 +55,9 @@ public class UIPanelEarnMoney : MonoBehaviour {
             // stays open until the ad's close or result callback, so it cannot be hidden while the
             // ad plays.
             if (GamedataValue.ads_show_count >= 2) {
-                int ramdomnum = UnityEngine.Random.Range(0, 2);
+                int random_num = UnityEngine.Random.Range(0, 2);
 
-                if(ramdomnum == 0) {
+                if(random_num == 0) {
                     if (GoogleMobileAd.IsInterstitialReady) {
                         GamedataValue.ads_show_count = 0;
                         // Subscribed only for this show and removed in the handler, so the handler

@@ -45,9 +45,9 @@ public class UIPanelHowToPlay : MonoBehaviour {
             // From a count of 2 an ad may be shown. The panel stays open until the ad's callback
             // closes it.
             if (GamedataValue.ads_show_count >= 2) {
-                int ramdomnum = UnityEngine.Random.Range(0, 2);
+                int random_num = UnityEngine.Random.Range(0, 2);
 
-                if (ramdomnum == 0) {
+                if (random_num == 0) {
                     if (GoogleMobileAd.IsInterstitialReady) {
                         GamedataValue.ads_show_count = 0;
                         // Subscribed per show and removed inside the handler.

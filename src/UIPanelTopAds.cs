@@ -6,7 +6,7 @@ public class UIPanelTopAds : MonoBehaviour
 	
 	public static UIPanelTopAds instance;
 	public GameObject _ads_top;
-	GoogleMobileAdBanner banner2;
+	GoogleMobileAdBanner top_banner;
 	#region Unity Method
 
 	void Awake()
@@ -65,11 +65,11 @@ public class UIPanelTopAds : MonoBehaviour
 	{
 		
 	  
-	  banner2 = GoogleMobileAd.CreateAdBanner (TextAnchor.UpperCenter, GADBannerSize.BANNER);
-	  banner2.OnLoadedAction += OnBannerLoadedAction;
+	  top_banner = GoogleMobileAd.CreateAdBanner (TextAnchor.UpperCenter, GADBannerSize.BANNER);
+	  top_banner.OnLoadedAction += OnBannerLoadedAction;
 	  // The banner is not shown automatically; OnBannerLoadedAction shows it only if HideBanner
 	  // has not been called meanwhile.
-	  banner2.ShowOnLoad = false;
+	  top_banner.ShowOnLoad = false;
 	}
 
 	private void OnBannerLoadedAction( GoogleMobileAdBanner banner )
@@ -98,10 +98,10 @@ public class UIPanelTopAds : MonoBehaviour
 	
 	public void DestoryTopAds()
 	{
-	  if( banner2 != null  )
+	  if( top_banner != null  )
 	  {
-	    GoogleMobileAd.DestroyBanner( banner2.id );
-		banner2 = null;
+	    GoogleMobileAd.DestroyBanner( top_banner.id );
+		top_banner = null;
 	  }
 	}
 	
@@ -110,9 +110,9 @@ public class UIPanelTopAds : MonoBehaviour
 	    is_hide = true;
 		
 		
-        if( banner2 != null && banner2.IsLoaded )
+        if( top_banner != null && top_banner.IsLoaded )
 		{
-		  banner2.Hide();
+		  top_banner.Hide();
 		  _ads_top.SetActive(false);
 		}
 		
@@ -124,9 +124,9 @@ public class UIPanelTopAds : MonoBehaviour
 	public void ShowBanner( )
 	{
 	    is_hide = false;
-        if( banner2 != null && banner2.IsLoaded )
+        if( top_banner != null && top_banner.IsLoaded )
 		{
-		  banner2.Show();
+		  top_banner.Show();
 		  _ads_top.SetActive(false);
 		}
 		else

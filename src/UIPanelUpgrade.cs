@@ -46,7 +46,7 @@ public class UIPanelUpgrade : MonoBehaviour {
 			
 			
 
-			ChangePane();
+			ChangePanel();
 			
 
 	        if(upgrade != null)
@@ -189,14 +189,14 @@ public class UIPanelUpgrade : MonoBehaviour {
 			       is_on = false;
 	}
 	
-	private void ChangePane()
+	private void ChangePanel()
 	{
 		//現在的方式為找出讀進來的list是多少Index，並依據index找出reward數量
 		int index = GameSaveManager.getCurrentLevel();
 		// Level_Reward is indexed from zero, so level 1 gets element 0; for example, level 3 reads
 		// Level_Reward[2]. A level of 0 or one past the list's end throws.
-		int r = Level_Reward[index - 1];
-		get_coin.text = "+" + r.ToString();
+		int reward = Level_Reward[index - 1];
+		get_coin.text = "+" + reward.ToString();
 		
 		if(level != null)
 		{

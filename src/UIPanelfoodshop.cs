@@ -80,11 +80,11 @@ public class UIPanelfoodshop : MonoBehaviour {
 		{
 		  // Entries are split as name_index+count, where the part after '_' is the food slot. For
 		  // example, "0_2+5" sets slot 2's count to 5.
-		  var split_value1 = current_food[j].Split('+');
-		  var split_value2 = split_value1[0].Split('_');
-		  if( i == int.Parse(split_value2[1]))
+		  var food_parts = current_food[j].Split('+');
+		  var kind_parts = food_parts[0].Split('_');
+		  if( i == int.Parse(kind_parts[1]))
 		  {
-		    _list_food[i].transform.FindChild("LabelNum").GetComponent<UILabel>().text = split_value1[1];
+		    _list_food[i].transform.FindChild("LabelNum").GetComponent<UILabel>().text = food_parts[1];
 		    break;
 		  }
 		  else
