@@ -156,7 +156,7 @@ public static class GameSaveManager
     public static List<string> GetCurrentFood()
     {
         string food = PlayerPrefs.GetString("current_food", string.Empty);
-        return new List<string>(food.Split(new char[1] { ',' }, System.StringSplitOptions.RemoveEmptyEntries));
+        return new List<string>(food.Split(',', System.StringSplitOptions.RemoveEmptyEntries));
     }
 
     /// <summary>
