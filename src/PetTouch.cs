@@ -10,7 +10,7 @@ public class PetTouch : MonoBehaviour {
 	private PetData _petdata;
 	private GLAniController _anictl;
 	public bool touch_is_pet;
-	private int headtap_count;
+	private int tap_count;
 	Vector3 snap_position = new Vector3(0,0,0);
 	/// <summary>
 	/// Collider object names matched against raycast hits; these must equal the names in the model
@@ -84,7 +84,7 @@ public class PetTouch : MonoBehaviour {
 				touch_is_pet = true;
 
 				// Each tap on the pet restarts the wait, so rapid taps reset the counter too.
-				StopHeadIEnumerator();
+				StopClickIEnumerator();
 				StartCoroutine("CheckIsDoubleOrOneClick",obj.name);
 			} else {
 				touch_is_pet = false;
@@ -131,17 +131,17 @@ public class PetTouch : MonoBehaviour {
 	//雙擊處理
 	IEnumerator CheckIsDoubleOrOneClick(string obj_name)
 	{
-		headtap_count++;
+		tap_count++;
 		// A tap waits 0.2 s for the result; this coroutine runs only on the first touch of the
 		// pet.
 		yield return new WaitForSeconds(0.2f);
 		// A count above 1 goes to TouchOneClick and a count of 1 to TouchDoubleClick; only the
 		// head reacts in the first.
-		if (headtap_count > 1)
+		if (tap_count > 1)
 			TouchOneClick(obj_name);
 		else
 			TouchDoubleClick(obj_name);
-		headtap_count = 0;
+		tap_count = 0;
 
 	}
 
@@ -189,9 +189,9 @@ public class PetTouch : MonoBehaviour {
 		}
 	}
 
-	private void StopHeadIEnumerator()
+	private void StopClickIEnumerator()
 	{
-		headtap_count = 0;
+		tap_count = 0;
 		StopCoroutine("CheckIsDoubleOrOneClick");
 	}
 }
